@@ -26,6 +26,22 @@ public static class Round {
 		}
 	}
 
+	/// <summary>An empty scene with a main camera, for a component on an object of its own.</summary>
+	public static Camera Empty() {
+		Engine.Output = Output = new StringWriter();
+		Engine.Clear();
+		Time.timeScale = 1;
+		GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
+		camera.transform.position = new Vector3(0, 0, -10);
+		return camera.AddComponent<Camera>();
+	}
+
+	/// <summary>The screen point, in pixels, of a world point.</summary>
+	public static Vector2 Point(float x, float y) {
+		Vector3 viewport = Camera.main.WorldToViewportPoint(new Vector3(x, y, 0));
+		return new Vector2(viewport.x * Screen.width, viewport.y * Screen.height);
+	}
+
 	public static void Frame() {
 		Engine.Frame(1 / 60f, pointer, down);
 	}
