@@ -33,7 +33,10 @@ public static class Round {
 		Time.timeScale = 1;
 		GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
 		camera.transform.position = new Vector3(0, 0, -10);
-		return camera.AddComponent<Camera>();
+		Camera main = camera.AddComponent<Camera>();
+		down = false;
+		Frame();
+		return main;
 	}
 
 	/// <summary>The screen point, in pixels, of a world point.</summary>
