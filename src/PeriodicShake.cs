@@ -24,10 +24,17 @@ public class PeriodicShake : MonoBehaviour
     /// magnitude.
     /// </summary>
     public float magnitude = 0.1f;
+    private bool isShaking;
+    private Vector3 originalCamPos;
 
 
     public void PlayShake()
     {
+        // A shake cut short puts the camera back first, so the next one starts from its real position.
+        if (isShaking)
+        {
+            Camera.main.transform.position = originalCamPos;
+        }
         // Stopping first leaves a single Shake coroutine writing the camera position.
         StopAllCoroutines();
         StartCoroutine("Shake");
@@ -43,12 +50,13 @@ public class PeriodicShake : MonoBehaviour
 
     IEnumerator Shake()
     {
+        isShaking = true;
         float elapsed = 0.0f;
 
         // Separate random phases for x and y make each shake follow a different path.
         float randomStartX = Random.Range(-1000.0f, 1000.0f);
         float randomStartY = Random.Range(-1000.0f, 1000.0f);
-        Vector3 originalCamPos = Camera.main.transform.position;
+        originalCamPos = Camera.main.transform.position;
 
         while (elapsed < duration)
         {
@@ -72,10 +80,11 @@ public class PeriodicShake : MonoBehaviour
             x *= magnitude * damper;
             y *= magnitude * damper;
 
-            Camera.main.transform.position = new Vector3(x, y, originalCamPos.z);
+            Camera.main.transform.position = new Vector3(originalCamPos.x + x, originalCamPos.y + y, originalCamPos.z);
             yield return null;
         }
         // The last loop frame may leave a small offset, so the captured position is put back.
         Camera.main.transform.position = originalCamPos;
+        isShaking = false;
     }
 }

@@ -24,10 +24,16 @@ public class PerlinShake : MonoBehaviour
     /// Inspector trigger: Update clears it and calls PlayShake once.
     /// </summary>
     public bool test;
+    private Vector3 originalCamPos;
 
 
     public void PlayShake()
     {
+        // A shake cut short puts the camera back first, so the next one starts from its real position.
+        if (isShaking)
+        {
+            Camera.main.transform.position = originalCamPos;
+        }
         // Stopping first leaves a single Shake coroutine writing the camera position.
         StopAllCoroutines();
         StartCoroutine("Shake");
@@ -46,7 +52,7 @@ public class PerlinShake : MonoBehaviour
         isShaking = true;
         float elapsed = 0.0f;
         
-        Vector3 originalCamPos = Camera.main.transform.position;
+        originalCamPos = Camera.main.transform.position;
 
         float randomStart = Random.Range(-1000.0f, 1000.0f);
         while (elapsed < duration)

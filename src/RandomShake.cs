@@ -15,10 +15,17 @@ public class RandomShake : MonoBehaviour
 
     // Amplitude of the shake. A larger value shakes the camera harder.
     public float magnitude = 0.1f;
+    private bool isShaking;
+    private Vector3 originalCamPos;
 
 
     public void PlayShake()
     {
+        // A shake cut short puts the camera back first, so the next one starts from its real position.
+        if (isShaking)
+        {
+            Camera.main.transform.position = originalCamPos;
+        }
         // Stopping first leaves a single Shake coroutine writing the camera position.
         StopAllCoroutines();
         StartCoroutine("Shake");
@@ -33,9 +40,10 @@ public class RandomShake : MonoBehaviour
 
     IEnumerator Shake()
     {
+        isShaking = true;
         float elapsed = 0.0f;
         
-        Vector3 originalCamPos = Camera.main.transform.position;
+        originalCamPos = Camera.main.transform.position;
 
         while (elapsed < duration)
         {
@@ -53,10 +61,11 @@ public class RandomShake : MonoBehaviour
             x *= magnitude * damper;
             y *= magnitude * damper;
             print("camera x: " + x);
-            Camera.main.transform.position = new Vector3(x, y, originalCamPos.z);
+            Camera.main.transform.position = new Vector3(originalCamPos.x + x, originalCamPos.y + y, originalCamPos.z);
             yield return null;
         }
         // Puts the camera back at the position it had when the shake began.
         Camera.main.transform.position = originalCamPos;
+        isShaking = false;
     }
 }

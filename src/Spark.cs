@@ -55,9 +55,8 @@ public class Spark : GameBehaviour {
   
   public void Init(Vector2 velocity) {
     GetComponent<Rigidbody2D>().velocity = velocity;
-    // Vector2.Angle is unsigned, from 0 to 180, so a downward velocity gets the same rotation as
-    // its upward mirror image.
-    float velocityAngle = Vector2.Angle(Vector2.right, velocity);
+    // Vector2.SignedAngle runs from -180 to 180, so a downward velocity turns the spark clockwise.
+    float velocityAngle = Vector2.SignedAngle(Vector2.right, velocity);
     transform.Rotate(new Vector3(0, 0, velocityAngle));
   }
   

@@ -39,6 +39,10 @@ namespace UnityEngine {
 			return (float)(Math.Acos(Mathf.Clamp(Dot(from, to) / m, -1, 1)) * 180 / Math.PI);
 		}
 
+		public static float SignedAngle(Vector2 from, Vector2 to) {
+			return from.x * to.y - from.y * to.x < 0 ? -Angle(from, to) : Angle(from, to);
+		}
+
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }

@@ -6,19 +6,27 @@ public class ComponentTests {
 	[Fact]
 	public void EachCameraShakeMovesTheCameraAndPutsItBack() {
 		Camera camera = Round.Empty();
-		new GameObject("Perlin").AddComponent<PerlinShake>().test = true;
-		AssertShakes(camera);
-		new GameObject("Periodic").AddComponent<PeriodicShake>().test = true;
-		AssertShakes(camera);
-		new GameObject("Random").AddComponent<RandomShake>().PlayShake();
-		AssertShakes(camera);
+		camera.transform.position = new Vector3(1, 2, -10);
+		PerlinShake perlin = new GameObject("Perlin").AddComponent<PerlinShake>();
+		perlin.test = true;
+		AssertShakes(camera, perlin.PlayShake);
+		PeriodicShake periodic = new GameObject("Periodic").AddComponent<PeriodicShake>();
+		periodic.test = true;
+		AssertShakes(camera, periodic.PlayShake);
+		RandomShake random = new GameObject("Random").AddComponent<RandomShake>();
+		random.PlayShake();
+		AssertShakes(camera, random.PlayShake);
 	}
 
-	private static void AssertShakes(Camera camera) {
+	// The camera shakes around where it stands, and a shake played again mid-way still ends there.
+	private static void AssertShakes(Camera camera, System.Action playShake) {
+		Vector3 home = new Vector3(1, 2, -10);
 		Round.Wait(0.1f);
-		Assert.NotEqual(new Vector3(0, 0, -10), camera.transform.position);
-		Round.Wait(0.5f);
-		Assert.Equal(new Vector3(0, 0, -10), camera.transform.position);
+		Vector3 offset = camera.transform.position - home;
+		Assert.True(offset != Vector3.zero && offset.magnitude < 0.15f);
+		playShake();
+		Round.Wait(0.6f);
+		Assert.Equal(home, camera.transform.position);
 	}
 
 	[Fact]
