@@ -121,8 +121,8 @@ public class EnemyElement : GameBehaviour {
 		explosions.Add(Sounds.instance.explosion7);
 		explosions.Add(Sounds.instance.explosion8);
 
-		// Picks one clip from the eight-item list through IXDENIAUtils.mGetRandomListElement.
-		AudioClip clip = IXDENIAUtils.mGetRandomListElement(explosions);
+		// Picks one clip from the eight-item list through IXDENIAUtils.GetRandomListElement.
+		AudioClip clip = IXDENIAUtils.GetRandomListElement(explosions);
 		
 		Sounds.instance.Play(clip);
 		Destroy(gameObject);

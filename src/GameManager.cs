@@ -100,20 +100,20 @@ public class GameManager : GameBehaviour {
     float bottomMargin = 0.36f;
     float minX = bottomMargin + ViewportToWorldX(0);
     float maxX = ViewportToWorldX(1) - bottomMargin;
-    pos.x = IXDENIAUtils.mGetRandomNumberBetween(minX, maxX);
+    pos.x = IXDENIAUtils.GetRandomNumberBetween(minX, maxX);
     pos.y = ViewportToWorldY(1.1f) + bottomMargin;
     
     List<Element.Type> paragonTypes = new List<Element.Type>{Element.Type.FIRE, Element.Type.WATER, Element.Type.PLANT};
     // Random.value is uniform in [0,1], so the last argument is true in about 13% of spawns.
-    EnemyElement.Create(pos, IXDENIAUtils.mGetRandomListElement(paragonTypes), Random.value < 0.13f);
+    EnemyElement.Create(pos, IXDENIAUtils.GetRandomListElement(paragonTypes), Random.value < 0.13f);
     
     float delay;
     if (difficulty == Difficulty.BEGINNER) {
-      delay = IXDENIAUtils.mGetRandomNumberBetween(3, 5);
+      delay = IXDENIAUtils.GetRandomNumberBetween(3, 5);
     } else if (difficulty == Difficulty.EASY) {
-      delay = IXDENIAUtils.mGetRandomNumberBetween(0.9f, 3.5f);
+      delay = IXDENIAUtils.GetRandomNumberBetween(0.9f, 3.5f);
     } else if (difficulty == Difficulty.HARD) {
-      delay = IXDENIAUtils.mGetRandomNumberBetween(0.7f, 1.9f);
+      delay = IXDENIAUtils.GetRandomNumberBetween(0.7f, 1.9f);
     } else {
       throw new UnityException();
     }

@@ -123,7 +123,7 @@ public class PlayerElement : GameBehaviour {
       bounceClips.Add(Sounds.instance.bounce1);
       bounceClips.Add(Sounds.instance.bounce2);
       bounceClips.Add(Sounds.instance.bounce3);
-      AudioClip clip = IXDENIAUtils.mGetRandomListElement(bounceClips);
+      AudioClip clip = IXDENIAUtils.GetRandomListElement(bounceClips);
       Sounds.instance.Play(clip);
     
       Score.instance.IncreaseScore(2);

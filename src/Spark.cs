@@ -47,8 +47,8 @@ public class Spark : GameBehaviour {
     // The direction comes from rotating up by -180 to 180 degrees. Each axis is then scaled
     // independently by 12 times a random value, so each component reaches at most 12 in size and
     // the final direction is skewed by that scaling.
-    float randRotation = IXDENIAUtils.mGetRandomNumberBetween(-180, 180);
-    velocity = IXDENIAUtils.mRotateVector(velocity, randRotation);
+    float randRotation = IXDENIAUtils.GetRandomNumberBetween(-180, 180);
+    velocity = IXDENIAUtils.RotateVector(velocity, randRotation);
     velocity.Scale(12 * (new Vector2(Random.value, Random.value)));
     return velocity;
   }
@@ -87,7 +87,7 @@ public class Spark : GameBehaviour {
     isFadingOut = false;
     ResetColorAndAlpha();
     
-    float scale = IXDENIAUtils.mGetRandomNumberBetween(0.3f, 1.3f);
+    float scale = IXDENIAUtils.GetRandomNumberBetween(0.3f, 1.3f);
     transform.localScale = new Vector3(scale, scale, 1);
   }
 }
