@@ -42,7 +42,7 @@ public class GameManager : GameBehaviour {
     
     difficulty = Difficulty.BEGINNER;
     
-    this.Invoke(GoToEasy, 100);
+    this.Invoke(GoToEasy, Constants.BEGINNER_DURATION);
     
     PlayerElement.Init();
     EnemyElement.Init();
@@ -75,7 +75,7 @@ public class GameManager : GameBehaviour {
   private void GoToEasy() {
     difficulty = Difficulty.EASY;
     
-    this.Invoke(GoToHard, 13);
+    this.Invoke(GoToHard, Constants.EASY_DURATION);
     
     // Once the skip button is inactive, FindGameObjectWithTag no longer returns it, so later calls
     // from GoToHard only change difficulty and reschedule.
@@ -89,7 +89,7 @@ public class GameManager : GameBehaviour {
   private void GoToHard() {
     difficulty = Difficulty.HARD;
     
-    this.Invoke(GoToEasy, 17);
+    this.Invoke(GoToEasy, Constants.HARD_DURATION);
   }
   
   private void CreateEnemy() {
@@ -105,15 +105,15 @@ public class GameManager : GameBehaviour {
     
     List<Element.Type> paragonTypes = new List<Element.Type>{Element.Type.FIRE, Element.Type.WATER, Element.Type.PLANT};
     // Random.value is uniform in [0,1], so the last argument is true in about 13% of spawns.
-    EnemyElement.Create(pos, IXDENIAUtils.GetRandomListElement(paragonTypes), Random.value < 0.13f);
+    EnemyElement.Create(pos, IXDENIAUtils.GetRandomListElement(paragonTypes), Random.value < Constants.CHANCE_OF_SPIKE_ENEMY);
     
     float delay;
     if (difficulty == Difficulty.BEGINNER) {
-      delay = IXDENIAUtils.GetRandomNumberBetween(3, 5);
+      delay = IXDENIAUtils.GetRandomNumberBetween(Constants.BEGINNER_MIN_TIME_BETWEEN_ENEMIES, Constants.BEGINNER_MAX_TIME_BETWEEN_ENEMIES);
     } else if (difficulty == Difficulty.EASY) {
-      delay = IXDENIAUtils.GetRandomNumberBetween(0.9f, 3.5f);
+      delay = IXDENIAUtils.GetRandomNumberBetween(Constants.EASY_MIN_TIME_BETWEEN_ENEMIES, Constants.EASY_MAX_TIME_BETWEEN_ENEMIES);
     } else if (difficulty == Difficulty.HARD) {
-      delay = IXDENIAUtils.GetRandomNumberBetween(0.7f, 1.9f);
+      delay = IXDENIAUtils.GetRandomNumberBetween(Constants.HARD_MIN_TIME_BETWEEN_ENEMIES, Constants.HARD_MAX_TIME_BETWEEN_ENEMIES);
     } else {
       throw new UnityException();
     }

@@ -13,7 +13,7 @@ public class LivesBar : GameBehaviour {
   private void Start() {
     instance = this;
 
-    livesCount = 3;
+    livesCount = Constants.STARTING_LIVES_COUNT;
     
     RefreshHearts();
   }
@@ -31,20 +31,20 @@ public class LivesBar : GameBehaviour {
   }
   
   public void ResetLives() {
-    livesCount = 3;
+    livesCount = Constants.STARTING_LIVES_COUNT;
   }
   
   private void RefreshHearts() {
     for (int i = 1; i <= livesCount; ++i) {
       transform.Find("Heart" + i).gameObject.SetActive(true);
     }
-    for (int i = livesCount + 1; i <= 12; ++i) {
+    for (int i = livesCount + 1; i <= Constants.MAX_LIVES_COUNT; ++i) {
       transform.Find("Heart" + i).gameObject.SetActive(false);
     }
   }
   
   public void IncreaseLives() {
-    if (livesCount < 12) {
+    if (livesCount < Constants.MAX_LIVES_COUNT) {
       ++livesCount;
     }
     

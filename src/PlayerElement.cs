@@ -126,7 +126,7 @@ public class PlayerElement : GameBehaviour {
       AudioClip clip = IXDENIAUtils.GetRandomListElement(bounceClips);
       Sounds.instance.Play(clip);
     
-      Score.instance.IncreaseScore(2);
+      Score.instance.IncreaseScore(Constants.WALL_SCORE);
     }
     
     EnemyElement enemyElem = collider.transform.GetComponent<EnemyElement>();
@@ -147,9 +147,9 @@ public class PlayerElement : GameBehaviour {
           IXDENIAObjectPool.Despawn(gameObject);
           collider.transform.GetComponent<EnemyElement>().Explode(this);
           if (enemyElem.IsSpike()) {
-            Score.instance.IncreaseScore(20);
+            Score.instance.IncreaseScore(Constants.SPIKE_ENEMY_SCORE);
           } else {
-            Score.instance.IncreaseScore(10);
+            Score.instance.IncreaseScore(Constants.ENEMY_SCORE);
           }
           if (isForSpikeEnemyTutorial) {
             GameManager.instance.GetTutorialText().gameObject.SetActive(false);
