@@ -93,8 +93,6 @@ public class EnemyElement : GameBehaviour {
 	}
 
 	public void Explode(PlayerElement playerElement) {
-		Element element = GetComponent<Element>();
-		Element.Type type = element.GetType();
 		Sprite sprite = GameManager.instance.GetSparkSprite(GetComponent<Element>());
 		Sprite otherSprite;
 		Vector2 pos;

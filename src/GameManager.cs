@@ -97,15 +97,15 @@ public class GameManager : GameBehaviour {
     
     // X stays 0.36 world units inside each screen edge, and Y starts 0.36 above a line a tenth of
     // the screen height over the top, so enemies enter from off screen.
-    float bottomMargin = 0.36f;
-    float minX = bottomMargin + ViewportToWorldX(0);
-    float maxX = ViewportToWorldX(1) - bottomMargin;
+    float margin = 0.36f;
+    float minX = margin + ViewportToWorldX(0);
+    float maxX = ViewportToWorldX(1) - margin;
     pos.x = IXDENIAUtils.GetRandomNumberBetween(minX, maxX);
-    pos.y = ViewportToWorldY(1.1f) + bottomMargin;
+    pos.y = ViewportToWorldY(1.1f) + margin;
     
-    List<Element.Type> paragonTypes = new List<Element.Type>{Element.Type.FIRE, Element.Type.WATER, Element.Type.PLANT};
+    List<Element.Type> enemyTypes = new List<Element.Type>{Element.Type.FIRE, Element.Type.WATER, Element.Type.PLANT};
     // Random.value is uniform in [0,1], so the last argument is true in about 13% of spawns.
-    EnemyElement.Create(pos, IXDENIAUtils.GetRandomListElement(paragonTypes), Random.value < Constants.CHANCE_OF_SPIKE_ENEMY);
+    EnemyElement.Create(pos, IXDENIAUtils.GetRandomListElement(enemyTypes), Random.value < Constants.CHANCE_OF_SPIKE_ENEMY);
     
     float delay;
     if (difficulty == Difficulty.BEGINNER) {

@@ -66,7 +66,7 @@ public class Spark : GameBehaviour {
     }
   }
   
-  private void Start2() {
+  private void ScheduleFadeOutAndDestroy() {
     this.Invoke(FadeOut, DURATION);
     this.Invoke(Destroy, 1);
   }
@@ -80,9 +80,9 @@ public class Spark : GameBehaviour {
   }
   
   private void Reset() {
-    // Cancelling first drops any pending fade or destroy before Start2 schedules fresh ones.
+    // Cancelling first drops any pending fade or destroy before fresh ones are scheduled.
     CancelInvoke();
-    Start2();
+    ScheduleFadeOutAndDestroy();
     
     isFadingOut = false;
     ResetColorAndAlpha();
