@@ -54,6 +54,6 @@ public class IXDENIACollectibleComponent : IXDENIABehaviour
 		if (!collectibleListsByType.ContainsKey(typeof(T)))
 		  throw new UnityException("Type " + typeof(T) + " was not added with AddType()");
 
-		return collectibleListsByType[typeof(T)].ConvertAll(x => (T)(object)x.GetComponent<T>());
+		return collectibleListsByType[typeof(T)].ConvertAll(x => x.GetComponent<T>());
 	}
 }
